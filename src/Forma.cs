@@ -38,6 +38,66 @@ namespace GPR
 		private System.Windows.Forms.CheckBox checkBoxIndeksiTaskova;
 
 		/// <summary>
+		/// Konstruktor forme: ucitava ulaznu datoteku i iscrtava raspored poslova
+		/// </summary>
+		public Forma()
+		{
+			InitializeComponent();
+			StreamReader citac = new StreamReader(ImeUlazneDatoteke);
+			// First line: number of jobs and of processors
+			string[] podaci = citac.ReadLine().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+			int brojTaskova = int.Parse(podaci[0]);
+			int brojProcesora = int.Parse(podaci[1]);
+			PocetakTaskova = new ArrayList();
+			TrajanjaTaskova = new ArrayList();
+			MaxTrajanjePosla = 0;
+			int ukupnoTrajanje = 0;
+			for (int i = 1; i <= brojTaskova; i++)
+			{
+				// Each job: processor (1-based), start time, duration
+				podaci = citac.ReadLine().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+				int procesor = int.Parse(podaci[0]);
+				int pocetak = int.Parse(podaci[1]);
+				int trajanje = int.Parse(podaci[2]);
+				PocetakTaskova.Add(pocetak);
+				TrajanjaTaskova.Add(trajanje);
+				ukupnoTrajanje += trajanje;
+				MaxTrajanjePosla = Math.Max(MaxTrajanjePosla, pocetak + trajanje);
+				// X and width are set by SirinaTaskaUpDown_ValueChanged below
+				Label task = new Label();
+				task.Text = i.ToString();
+				task.Location = new Point(0, (procesor - 1) * (VisinaTaska + Razmak));
+				task.Height = VisinaTaska;
+				task.ForeColor = Color.White;
+				task.BackColor = labelJedinicnaSirina.BackColor;
+				panelTaskovi.Controls.Add(task);
+			}
+			citac.Close();
+			for (int j = 1; j <= brojProcesora; j++)
+			{
+				Label procesor = new Label();
+				procesor.Text = "P" + j;
+				procesor.ForeColor = Color.White;
+				procesor.Location = new Point(0, (j - 1) * (VisinaTaska + Razmak));
+				procesor.Size = new Size(panelProcesori.Width, VisinaTaska);
+				panelProcesori.Controls.Add(procesor);
+				// Separator under the row; its width is set with the whole schedule width
+				Label razdjelnik = new Label();
+				razdjelnik.BackColor = Color.Black;
+				razdjelnik.Location = new Point(0, j * (VisinaTaska + Razmak) - Razmak);
+				razdjelnik.Height = Razmak;
+				panelTaskovi.Controls.Add(razdjelnik);
+			}
+			panelTaskovi.Height = brojProcesora * (VisinaTaska + Razmak);
+			labelBrojTaskova.Text = brojTaskova.ToString();
+			labelBrojProcesora.Text = brojProcesora.ToString();
+			labelVrijemeZavrsetka.Text = MaxTrajanjePosla.ToString();
+			labelIskoristenjeProcesora.Text = 
+				(100.0 * ukupnoTrajanje / (brojProcesora * MaxTrajanjePosla)).ToString("F2") + " %";
+			SirinaTaskaUpDown_ValueChanged(this, EventArgs.Empty);
+		}
+
+		/// <summary>
 		/// Metoda za oslobadjanje resursa koje forma koristi
 		/// </summary>
 		protected override void Dispose( bool disposing )
