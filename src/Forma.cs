@@ -370,10 +370,10 @@ namespace GPR
 					// Start and length are rounded up separately, so with width 2.5, start 3 and
 					// duration 1 the bar sits at 8 px and is 3 px wide.
 					int start = (int)Math.Ceiling( SirinaTaska * (int)PocetakTaskova[indeksTaska] );
-					int visina = (int)Math.Ceiling( SirinaTaska * (int)TrajanjaTaskova[indeksTaska] );
+					int sirina = (int)Math.Ceiling( SirinaTaska * (int)TrajanjaTaskova[indeksTaska] );
 					panelTaskovi.Controls[i].Location = new Point(start, 
 						panelTaskovi.Controls[i].Location.Y);	
-					panelTaskovi.Controls[i].Size = new Size(visina, 
+					panelTaskovi.Controls[i].Size = new Size(sirina, 
 						panelTaskovi.Controls[i].Size.Height);
 				}
 				else
