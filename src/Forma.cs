@@ -22,7 +22,7 @@ namespace GPR
 		public static decimal SirinaTaska;
 		public static ArrayList TrajanjaTaskova;
 		public static ArrayList PocetakTaskova;
-		public int MaxTrajanjePosla;
+		public int VrijemeZavrsetka;
 		private System.Windows.Forms.GroupBox groupBox1;
 		private System.Windows.Forms.Label label1;
 		private System.Windows.Forms.Label label2;
@@ -50,7 +50,7 @@ namespace GPR
 			int brojProcesora = int.Parse(podaci[1]);
 			PocetakTaskova = new ArrayList();
 			TrajanjaTaskova = new ArrayList();
-			MaxTrajanjePosla = 0;
+			VrijemeZavrsetka = 0;
 			int ukupnoTrajanje = 0;
 			for (int i = 1; i <= brojTaskova; i++)
 			{
@@ -62,7 +62,7 @@ namespace GPR
 				PocetakTaskova.Add(pocetak);
 				TrajanjaTaskova.Add(trajanje);
 				ukupnoTrajanje += trajanje;
-				MaxTrajanjePosla = Math.Max(MaxTrajanjePosla, pocetak + trajanje);
+				VrijemeZavrsetka = Math.Max(VrijemeZavrsetka, pocetak + trajanje);
 				// X and width are set by SirinaTaskaUpDown_ValueChanged below
 				Label task = new Label();
 				task.Text = i.ToString();
@@ -91,9 +91,9 @@ namespace GPR
 			panelTaskovi.Height = brojProcesora * (VisinaTaska + Razmak);
 			labelBrojTaskova.Text = brojTaskova.ToString();
 			labelBrojProcesora.Text = brojProcesora.ToString();
-			labelVrijemeZavrsetka.Text = MaxTrajanjePosla.ToString();
+			labelVrijemeZavrsetka.Text = VrijemeZavrsetka.ToString();
 			labelIskoristenjeProcesora.Text = 
-				(100.0 * ukupnoTrajanje / (brojProcesora * MaxTrajanjePosla)).ToString("F2") + " %";
+				(100.0 * ukupnoTrajanje / (brojProcesora * VrijemeZavrsetka)).ToString("F2") + " %";
 			SirinaTaskaUpDown_ValueChanged(this, EventArgs.Empty);
 		}
 
@@ -380,11 +380,11 @@ namespace GPR
 				{
 					// Unlike the bars, the full width is truncated, so 7 units at width 2.5 give
 					// 17 px.
-					panelTaskovi.Controls[i].Size = new Size((int)(MaxTrajanjePosla*SirinaTaska), 
+					panelTaskovi.Controls[i].Size = new Size((int)(VrijemeZavrsetka*SirinaTaska), 
 						panelTaskovi.Controls[i].Size.Height);
 				}
 			}
-			panelTaskovi.Size = new Size((int)(MaxTrajanjePosla*SirinaTaska), 
+			panelTaskovi.Size = new Size((int)(VrijemeZavrsetka*SirinaTaska), 
 				panelTaskovi.Size.Height );
 			panelTaskovi.ResumeLayout();
 		}
